@@ -18,4 +18,8 @@ public class PuzzleQuadsWidth : MonoBehaviour {
 	}
 
 	}
+
+	void OnMouseUp () {
+		Puzzle.checkAnswer(int.Parse(this.tag));
+	}
 }
