@@ -79,10 +79,11 @@ public class MenuTests : Play {
 		Run("tap fbButton", "type 5", "tap closeButton");
 		Assert.Equal("", menu.stringToEdit);
 		Assert.False(Get<Renderer>("popup").enabled);
-		Run("tap fbButton", "type 1", "tap okButton", "tap wrongCloseButton");
+		Run("tap fbButton", "type 1", "tap okButton", "tap wrongCloseButton", "down playButton");
 		Assert.False(menu.WrongPopUpMain.activeSelf);
-		Run("tap playButton", "wait 4");
-		Assert.Contains("scene 1 loaded", Printed());
+		Assert.Equal("playHover", SpriteOf("playButton"));
+		Run("tap fbButton");
+		Assert.True(Get<Renderer>("popup").enabled);
 	}
 
 	[Fact]
