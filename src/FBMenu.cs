@@ -80,6 +80,5 @@ public class FBMenu : MonoBehaviour {
 		PopUpClose();
 		Application.OpenURL("https://www.facebook.com/sharer/sharer.php?u=https://play.google.com/store/apps/details?id=" + Application.bundleIdentifier);
 		androidBackButton.postedOnFb = true;
-		Debug.Log("Posted on FB");
 	}
 }
