@@ -265,14 +265,13 @@ namespace UnityEngine {
 		internal static List<Tween> tweens = new List<Tween>();
 
 		/// <summary>Calls a method by name on one component, private ones too, and prints what it throws.</summary>
-		internal static object Call(Component c, string method) {
+		internal static void Call(Component c, string method) {
 			MethodInfo m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-			if (m == null) return null;
+			if (m == null) return;
 			try {
-				return m.Invoke(c, null);
+				m.Invoke(c, null);
 			} catch (TargetInvocationException e) {
 				Console.WriteLine("Exception: " + e.InnerException);
-				return null;
 			}
 		}
 
