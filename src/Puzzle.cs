@@ -71,9 +71,9 @@ public class Puzzle : MonoBehaviour {
 	void StartPuzzle () {
 		loopmax = max;
 		for(int i=0;i<noOfPuzzleLetters;i++){
-			// The int Random.Range excludes its upper bound. Each drawn entry is swapped up to
-			// loopmax, so it cannot be drawn twice in one round.
-			rand_num = Random.Range(0, loopmax);
+			// The int Random.Range excludes its upper bound, so loopmax + 1 draws from 0..loopmax.
+			// Each drawn entry is swapped up to loopmax, so it cannot be drawn twice in one round.
+			rand_num = Random.Range(0, loopmax + 1);
 			randomLetters[i] = imagesIndex[rand_num];
 			
 			imagesIndex[rand_num] = imagesIndex[loopmax];
@@ -140,11 +140,11 @@ public class Puzzle : MonoBehaviour {
 
 		if(correctAns == tag){
 			Debug.Log("correct");
-			AudioSource.PlayClipAtPoint(puzz.correctSound[Random.Range(0,10)],puzz.transform.position);
+			AudioSource.PlayClipAtPoint(puzz.correctSound[Random.Range(0,puzz.correctSound.Length)],puzz.transform.position);
 		}
 		else{
 			Debug.Log("wrong");
-			AudioSource.PlayClipAtPoint(puzz.wrongSound[Random.Range(0,8)],puzz.transform.position);
+			AudioSource.PlayClipAtPoint(puzz.wrongSound[Random.Range(0,puzz.wrongSound.Length)],puzz.transform.position);
 		}
 
 		puzz.StartCoroutine(puzz.next(tag));
@@ -158,14 +158,14 @@ IEnumerator next(int tag){
     // Right: a new round after 2.5 s. Wrong: the same question stays and touches reopen.
     if(correctAns == tag){
 
-	AudioSource.PlayClipAtPoint(puzz.correctVoice[Random.Range(0,13)],puzz.transform.position);
+	AudioSource.PlayClipAtPoint(puzz.correctVoice[Random.Range(0,puzz.correctVoice.Length)],puzz.transform.position);
 
 	yield return new WaitForSeconds(1.5f);
 	puzz.StartPuzzle();
 
     }else{
 
-	AudioSource.PlayClipAtPoint(puzz.wrongVoice[Random.Range(0,3)],puzz.transform.position);
+	AudioSource.PlayClipAtPoint(puzz.wrongVoice[Random.Range(0,puzz.wrongVoice.Length)],puzz.transform.position);
 
 	yield return new WaitForSeconds(1.5f);
 

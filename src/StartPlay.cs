@@ -8,6 +8,7 @@ public class StartPlay : MonoBehaviour {
 
 	private AsyncOperation async;
 	private bool clicked;
+	private bool loadReady;
 	private GameObject loadingImage;
 	
 	void Start () {
@@ -16,8 +17,9 @@ public class StartPlay : MonoBehaviour {
 
 	void Update () {
 	
-		// With activation held, progress stops at 0.9, so this marks the load as ready.
-		if(async != null && async.progress >= 0.9f){
+		// With activation held, progress stops at 0.9, so this marks the load as ready, once.
+		if(async != null && async.progress >= 0.9f && loadReady == false){
+			loadReady = true;
 			StartCoroutine(loadingCompleted());
 		}
 	}

@@ -1,3 +1,5 @@
+using System.Collections;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -18,6 +20,8 @@ public class MenuTests : Play {
 		Run("up playButton", "wait 1");
 		Assert.Equal(0f, Get<Animator>("PlayAnimation").speed);
 		Assert.Equal(1f, Get<Renderer>("Loading").alpha, 3);
+		// The ready load starts one wait for the fade, not one a frame.
+		Assert.Single((IList)typeof(Engine).GetField("routines", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
 		Assert.DoesNotContain("scene 1 loaded", Printed());
 		Run("wait 2");
 		Assert.Contains("scene 1 loaded", Printed());
