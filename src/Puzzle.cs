@@ -10,10 +10,10 @@ public class Puzzle : MonoBehaviour {
 	private const int noOfLetters = 26;
 	private const int noOfPuzzleLetters = 6;
 	
-	public Sprite[] spriteImages = new Sprite[26];
+	public Sprite[] spriteImages = new Sprite[noOfLetters];
 
-	public Material[] materials = new Material[26];
-	public AudioClip[] letterSound = new AudioClip[26];
+	public Material[] materials = new Material[noOfLetters];
+	public AudioClip[] letterSound = new AudioClip[noOfLetters];
 	public AudioClip[] wrongSound = new AudioClip[9];
 	public AudioClip[] correctSound = new AudioClip[11];
 	public AudioClip[] wrongVoice = new AudioClip[4];
