@@ -25,7 +25,6 @@ public class ButtonSelectEffect2 : MonoBehaviour {
 		SpriteRenderer sr = GetComponent<SpriteRenderer> ();
 
 		FBMenu fbmenu = fbButton.GetComponent<FBMenu>();
-		fbmenu = fbButton.GetComponent<FBMenu>();
 
 		if (fbmenu.WrongButtonEnable == false && fbmenu.PopUpButtonEnable == false && fbmenu.RateReviewEnable == false 
 		    && fbmenu.SuccessFBEnabled == false) {

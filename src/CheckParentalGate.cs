@@ -49,8 +49,7 @@ public class CheckParentalGate : MonoBehaviour {
 				
 			Debug.Log ("Total : " + ans);
 				
-			string UserAnswer = string.Empty;
-			UserAnswer = fbButton.GetComponent<FBMenu>().stringToEdit;
+			string UserAnswer = fbButton.GetComponent<FBMenu>().stringToEdit;
 			Debug.Log ("Text Field Value : " + UserAnswer);
 				
 			int UserAns;
